@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+
+public static partial class RandomSubsetPicker
+{
+    public static Dictionary<string, string> ResolveBrowserSettings(string trinhduyetsetting)
+    {
+        var result = new Dictionary<string, string>();
+
+        switch (trinhduyetsetting)
+        {
+            // Check Profile Cent Profile
+            case "pro_0":
+                if (!FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Centbrowser/Default/Preferences") || !FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Centbrowser/Default/Extensions/1.0_0/manifest.json") || !FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Centbrowser/Default/Extensions/2.3.1_0/manifest.json") || !FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Centbrowser/Default/Extensions/4.19.2_1/manifest.json") || !FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Centbrowser/Default/Shortcuts"))
+                {
+                    result["result"] = "Cent";
+                    return result;
+                }
+                break;
+            // Check Profile Chrome
+            case "pro_1":
+                var Devices = new Dictionary<string, string>
+                {
+                    {
+                        "10",
+                        "Windows-10"
+                    },
+                    {
+                        "11",
+                        "Windows-11"
+                    }
+                };
+                var version = SystemHelpers.getWindowVersion();
+                var folderChrome = "Windows-10";
+                if (StringHelpers.contains(version,"10"))
+                {
+                    folderChrome = "Windows-10";
+                }
+                var chromeFolder = PathHeplers.getNightOwl() + "//Data/" + folderChrome + "/Chrome/Default";
+                if (FileHelpers.checkExistFile(chromeFolder.Replace("Default", "\\" + folderChrome + "Default/Preferences")))
+                {
+                    result["result"] = "ok";  
+                    result["folder"] = chromeFolder;
+                }
+                else
+                {
+                    result["result"] = "Windows-11" + ListHelpers.getValue(Devices, folderChrome, "Windows-10");
+                }
+                return result;
+            case "pro_2":
+                var list = FileHelpers.getFiles(PathHeplers.getNightOwl() + "//NST_Custom/Search_Results");
+                if (list.Count < 200)
+                {
+                    result["result"] = "Chrome";
+                    return result;
+                }
+
+                break;
+            // Check Profile MS EDGE
+            case "pro_3":
+                bool status2 = FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Data/Chromium");
+                if (!status2)
+                {
+                    result["result"] = "MS Edge";
+                    return result;
+                }
+                break;
+            // Check Profile Chromium Windows 10
+            case "pro_5":
+                var Devices5 = new Dictionary<string, string>
+                {
+                    {
+                        "10",
+                        "Windows-10"
+                    }
+                };
+                var version5 = SystemHelpers.getWindowVersion();
+                var folderChrome5 = "Windows-10";
+
+                var chromeFolder5 = PathHeplers.getNightOwl() + "//Data/" + folderChrome5 + "/Default";
+                if (FileHelpers.checkExistFile(chromeFolder5.Replace("Default", "Default/Preferences")))
+                {
+                    result["result"] = "ok";
+                    result["folder"] = chromeFolder5;
+                    return result;
+                }
+                else
+                {
+                    result["result"] = "Windows-11" + ListHelpers.getValue(Devices5, folderChrome5, "Windows-10");
+                    return result;
+                }
+            // Check Setting Cent
+            case "set_0":
+                var se0 = new IniFile(PathHeplers.FolderExe() + "config.ini", "Cent");
+                result["result"] = "ok";
+                result["result"] = "" + se0.read("RESET_PROFILE_CENT");
+                return result;
+            // Check Setting Chrome
+            case "set_1":
+                var se1 = new IniFile(PathHeplers.FolderExe() + "config.ini", "Chrome");
+                result["result"] = "ok";
+                result["result"] = "" + se1.read("RESET_PROFILE_CHROME");
+                return result;
+            // Check Setting MS
+            case "set_2":
+                var se2 = new IniFile(PathHeplers.FolderExe() + "config.ini", "Edge");
+                result["result"] = "ok";
+                result["result"] = "" + se2.read("RESET_PROFILE_EDGE");
+                return result;
+            // Check Setting Chromium
+            case "set_3":
+                var se3 = new IniFile(PathHeplers.FolderExe() + "config.ini", "Chromium");
+                result["result"] = "ok";
+                result["result"] = "" + se3.read("RESET_PROFILE_CHROMIUM");
+                return result;
+            default:
+                // Check Profile Chromium
+                if (trinhduyetsetting.StartsWith("pro_6"))
+                {
+                    bool status6 = FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Data/Chromium");
+                    if (!status6)
+                    {
+                        result["result"] = "Chromium";
+                        return result;
+                    }
+                    var Devices6 = new Dictionary<string, string>
+                    {
+                        {
+                            "10",
+                            "Windows-10"
+                        },
+                        {
+                            "11",
+                            "Windows-11"
+                        },
+                        {
+                            "amd",
+                            "ChromiumAMD"
+                        }
+                    };
+                    var version6 = SystemHelpers.getWindowVersion();
+                    var folderChrome6 = "Windows-10";
+                    if (StringHelpers.contains(version6, "10") || StringHelpers.contains(version6, "11"))
+                    {
+                        if (StringHelpers.contains(trinhduyetsetting, "amd"))
+                        {
+                            folderChrome6 = "ChromiumAMD";
+                        }
+                        else
+                        {
+                            folderChrome6 = "Windows-11";
+                        }
+                    }
+                    var chromeFolder6 = PathHeplers.getNightOwl() + "//Data/" + folderChrome6.Split('.')[0] + "\\" + folderChrome6 + "/Chromium";
+                    if (FileHelpers.checkExistFile(chromeFolder6.Replace("Chromium", "Chromium/Preferences")) && FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Data/Chromium/Version"))
+                    {
+                        result["result"] = "ok";
+                        result["folder"] = chromeFolder6.Replace(folderChrome6 + "/Chromium", "Chromium");
+                        return result;
+                    }
+                    else
+                    {
+                        result["result"] = "Windows-10" + ListHelpers.getValue(Devices6, folderChrome6, "Windows-10");
+                        return result;
+                    }
+                }
+                result["result"] = "ok";
+                return result;
+        }
+        result["result"] = "ok";
+        return result;
+    }
+}
