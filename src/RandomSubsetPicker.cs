@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Security.Cryptography;
 
 public static partial class RandomSubsetPicker
@@ -171,5 +173,40 @@ public static partial class RandomSubsetPicker
         }
         result["result"] = "ok";
         return result;
+    }
+
+    public static int GetFreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    // Creates the profile folder and, when a proxy is given, its proxy extension; answers the folder, "" when it fails.
+    public static string PrepareProxyProfile(string email, string proxy, string folder, int[] size, string proxyType)
+    {
+        FileHelpers.createDir(folder);
+        if (!FileHelpers.checkExistFile(folder) || (!StringHelpers.empty(proxy) && FileHelpers.createExtensionProxy(folder, proxy, null) == ""))
+        {
+            return "";
+        }
+        return folder;
+    }
+
+    public static string CreateProfileEnvironment(string email, string proxy, string folder, int[] size, string proxyType)
+    {
+        string profileFolder = PrepareProxyProfile(email, proxy, folder, size, proxyType);
+        if (profileFolder == "")
+        {
+            return "Err, can't prepare profile folder " + folder;
+        }
+        return ListHelpers.toJson(new Dictionary<string, object>
+        {
+            { "id", email },
+            { "port", GetFreePort() },
+            { "user_data_dir", profileFolder }
+        }, false);
     }
 }
