@@ -4,13 +4,18 @@ using System.IO;
 using Xunit;
 
 // One class, so that the tests that set HOME and HTTP_REQUEST_REDIRECT run one after another.
-public class LaunchBrowserProfileTests
+public class LaunchBrowserProfileTests : IDisposable
 {
     private readonly string home = Directory.CreateTempSubdirectory().FullName;
 
     public LaunchBrowserProfileTests()
     {
         Environment.SetEnvironmentVariable("HOME", home);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(home, true);
     }
 
     private static Dictionary<string, object> Launch(string browserConfig, string email, string proxy = "")
