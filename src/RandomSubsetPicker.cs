@@ -36,12 +36,12 @@ public static partial class RandomSubsetPicker
                 };
                 var version = SystemHelpers.getWindowVersion();
                 var folderChrome = "Windows-10";
-                if (StringHelpers.contains(version,"10"))
+                if (StringHelpers.contains(version,"11"))
                 {
-                    folderChrome = "Windows-10";
+                    folderChrome = "Windows-11";
                 }
                 var chromeFolder = PathHeplers.getNightOwl() + "//Data/" + folderChrome + "/Chrome/Default";
-                if (FileHelpers.checkExistFile(chromeFolder.Replace("Default", "\\" + folderChrome + "Default/Preferences")))
+                if (FileHelpers.checkExistFile(chromeFolder + "/Preferences"))
                 {
                     result["result"] = "ok";  
                     result["folder"] = chromeFolder;
@@ -150,13 +150,13 @@ public static partial class RandomSubsetPicker
                         {
                             folderChrome6 = "ChromiumAMD";
                         }
-                        else
+                        else if (StringHelpers.contains(version6, "11"))
                         {
                             folderChrome6 = "Windows-11";
                         }
                     }
                     var chromeFolder6 = PathHeplers.getNightOwl() + "//Data/" + folderChrome6.Split('.')[0] + "\\" + folderChrome6 + "/Chromium";
-                    if (FileHelpers.checkExistFile(chromeFolder6.Replace("Chromium", "Chromium/Preferences")) && FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Data/Chromium/Version"))
+                    if (FileHelpers.checkExistFile(chromeFolder6 + "/Preferences") && FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Data/Chromium/Version"))
                     {
                         result["result"] = "ok";
                         result["folder"] = chromeFolder6.Replace(folderChrome6 + "/Chromium", "Chromium");

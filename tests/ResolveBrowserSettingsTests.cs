@@ -31,6 +31,17 @@ public class ResolveBrowserSettingsTests
     }
 
     [Fact]
+    public void ChromeProfileNeedsItsPreferences()
+    {
+        FileHelpers.DeleteDir(Folder + "Data");
+        Assert.Equal("Windows-11Windows-10", Check("pro_1"));
+        Write("Data/Windows-10/Chrome/Default/Preferences");
+        Write("Data/Windows-11/Chrome/Default/Preferences");
+        Assert.Equal("ok", Check("pro_1"));
+        Assert.Matches(@"//Data/Windows-1[01]/Chrome/Default$", Check("pro_1", "folder"));
+    }
+
+    [Fact]
     public void EdgeProfileNeedsTheChromiumFolder()
     {
         FileHelpers.DeleteDir(Folder + "Data");
