@@ -62,8 +62,7 @@ public static partial class RandomSubsetPicker
                 break;
             // Check Profile MS EDGE
             case "pro_3":
-                bool status2 = FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Data/Chromium");
-                if (!status2)
+                if (!FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Data/Chromium"))
                 {
                     result["result"] = "MS Edge";
                     return result;
@@ -78,7 +77,6 @@ public static partial class RandomSubsetPicker
                         "Windows-10"
                     }
                 };
-                var version5 = SystemHelpers.getWindowVersion();
                 var folderChrome5 = "Windows-10";
 
                 var chromeFolder5 = PathHeplers.getNightOwl() + "//Data/" + folderChrome5 + "/Default";
@@ -121,8 +119,7 @@ public static partial class RandomSubsetPicker
                 // Check Profile Chromium
                 if (trinhduyetsetting.StartsWith("pro_6"))
                 {
-                    bool status6 = FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Data/Chromium");
-                    if (!status6)
+                    if (!FileHelpers.checkExistFile(PathHeplers.getNightOwl() + "//Data/Chromium"))
                     {
                         result["result"] = "Chromium";
                         return result;
