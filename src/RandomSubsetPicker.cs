@@ -93,27 +93,27 @@ public static partial class RandomSubsetPicker
                 }
             // Check Setting Cent
             case "set_0":
-                var se0 = new IniFile(PathHeplers.FolderExe() + "config.ini", "Cent");
+                var centConfig = new IniFile(PathHeplers.FolderExe() + "config.ini", "Cent");
                 result["result"] = "ok";
-                result["result"] = "" + se0.read("RESET_PROFILE_CENT");
+                result["result"] = "" + centConfig.read("RESET_PROFILE_CENT");
                 return result;
             // Check Setting Chrome
             case "set_1":
-                var se1 = new IniFile(PathHeplers.FolderExe() + "config.ini", "Chrome");
+                var chromeConfig = new IniFile(PathHeplers.FolderExe() + "config.ini", "Chrome");
                 result["result"] = "ok";
-                result["result"] = "" + se1.read("RESET_PROFILE_CHROME");
+                result["result"] = "" + chromeConfig.read("RESET_PROFILE_CHROME");
                 return result;
             // Check Setting MS
             case "set_2":
-                var se2 = new IniFile(PathHeplers.FolderExe() + "config.ini", "Edge");
+                var edgeConfig = new IniFile(PathHeplers.FolderExe() + "config.ini", "Edge");
                 result["result"] = "ok";
-                result["result"] = "" + se2.read("RESET_PROFILE_EDGE");
+                result["result"] = "" + edgeConfig.read("RESET_PROFILE_EDGE");
                 return result;
             // Check Setting Chromium
             case "set_3":
-                var se3 = new IniFile(PathHeplers.FolderExe() + "config.ini", "Chromium");
+                var chromiumConfig = new IniFile(PathHeplers.FolderExe() + "config.ini", "Chromium");
                 result["result"] = "ok";
-                result["result"] = "" + se3.read("RESET_PROFILE_CHROMIUM");
+                result["result"] = "" + chromiumConfig.read("RESET_PROFILE_CHROMIUM");
                 return result;
             default:
                 // Check Profile Chromium
